@@ -29,7 +29,7 @@ public class JobTests
 	{
 		float start = MonoBehaviour.time;
 		while (!Scene.startButton.interactable && MonoBehaviour.time < start + 10)
-			MonoBehaviour.Step(0.01f);
+			MonoBehaviour.Step(0.001f);
 		return MonoBehaviour.time - start;
 	}
 
@@ -188,7 +188,7 @@ public class JobTests
 		Assert.Equal("T", Scene.intro.textField.text);
 		Assert.True(Scene.intro.typeSound.isPlaying);
 		Assert.InRange(Scene.intro.typeSound.pitch, 0.8f, 1.2f);
-		Assert.InRange(TypeText(), 1.3f, 1.6f);
+		Assert.InRange(TypeText(), 1.2f, 1.3f);
 		Assert.Equal("Turn the rings.\nFind the keys.", Scene.intro.textField.text);
 	}
 
@@ -196,7 +196,7 @@ public class JobTests
 	public void HoldingMouseButtonZeroSkipsThePauses()
 	{
 		Input.held[0] = true;
-		Assert.InRange(TypeText(), 2.7f, 3.0f);
+		Assert.InRange(TypeText(), 2.4f, 2.55f);
 	}
 
 	[Fact]
