@@ -51,8 +51,9 @@ namespace UnityEngine
 
 		static Quaternion Axis(float ax, float ay, float az, float degrees)
 		{
-			float s = MathF.Sin(degrees * MathF.PI / 360);
-			return new Quaternion(ax * s, ay * s, az * s, MathF.Cos(degrees * MathF.PI / 360));
+			float half = degrees * MathF.PI / 360;
+			float s = MathF.Sin(half);
+			return new Quaternion(ax * s, ay * s, az * s, MathF.Cos(half));
 		}
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
