@@ -49,12 +49,12 @@ public class RingAsembly : MonoBehaviour
 
 	public void OnEnable()
 	{
-		// Lists start empty on every enable, so items spawned before a re-enable are no longer
+		// Lists are made only where none is kept, so items spawned before a re-enable stay
 		// tracked by the Remove methods.
-		_SETKEYS = new List<KeyScript>();
-		_SETPEGS = new List<PegScript>();
-		_SETSLIDERS = new List<SlidePlatformScript>();
-		_SETSTARS = new List<StarPathScript>();
+		_SETKEYS = _SETKEYS ?? new List<KeyScript>();
+		_SETPEGS = _SETPEGS ?? new List<PegScript>();
+		_SETSLIDERS = _SETSLIDERS ?? new List<SlidePlatformScript>();
+		_SETSTARS = _SETSTARS ?? new List<StarPathScript>();
 
 		km = GameObject.Find("_GameMaster").GetComponent<KeyMasterScript>();
 	}
@@ -110,7 +110,7 @@ public class RingAsembly : MonoBehaviour
 		// Pegs always use layer "Disk0" at order 5, whatever the ring index.
 		go.GetComponent<SpriteRenderer>().sortingLayerName = "Disk0";
 		go.GetComponent<SpriteRenderer>().sortingOrder = 5;
-		// The DiskScript peg list is kept in step with _SETPEGS; RemovePegs resets both.
+		// The DiskScript peg list is kept in step with _SETPEGS; RemovePegs takes them from both.
 		gameObject.GetComponent<DiskScript>().pegs.Add(go.GetComponent<PegScript>());
 		_SETPEGS.Add(go.GetComponent<PegScript>());
 	}
@@ -128,9 +128,7 @@ public class RingAsembly : MonoBehaviour
 
 		go.GetComponent<SpriteRenderer>().sortingLayerName = "Disk" + ringIndex;
 		go.GetComponent<SpriteRenderer>().sortingOrder = 1;
-		// rings is indexed from zero while ringIndex starts at 1, so ring 1 reads rings[0].
-		go.GetComponent<SlidePlatformScript>().myRing = GameObject.Find("LevelMenu").GetComponent<LevelStatsScript>().rings[ringIndex - 1].
-			GetComponent<DiskScript>();
+		go.GetComponent<SlidePlatformScript>().myRing = GetComponent<DiskScript>();
 		go.GetComponent<ItemAsembly>().rAsem = this;
 		go.GetComponent<ItemAsembly>().spawnRot = slideSpawnRot;
 		go.GetComponent<ItemAsembly>().offset = 15;
@@ -171,10 +169,10 @@ public class RingAsembly : MonoBehaviour
 	{
 		foreach(PegScript peg in _SETPEGS)
 		{
+			gameObject.GetComponent<DiskScript>().RemovePeg(peg);
 			DestroyImmediate(peg.gameObject);
 		}
 		_SETPEGS = new List<PegScript>();
-		gameObject.GetComponent<DiskScript>().pegs = new List<PegScript>();
 	}
 
 	public void RemoveSliders()

@@ -106,6 +106,9 @@ public class JobTests
 		Assert.Same(ring1.transform, slider.heldObject.transform.parent);
 		Assert.Equal(new[] { peg }, disk1.pegs);
 		Near(0.1f, -0.1f, peg.shadow.position - peg.transform.position);
+		RingAsembly outer = stats.rings[4].GetComponent<RingAsembly>();
+		outer.MakeSlider();
+		Assert.Same(outer.GetComponent<DiskScript>(), outer._SETSLIDERS[0].myRing);
 	}
 
 	[Fact]
@@ -134,9 +137,9 @@ public class JobTests
 		ring1.MakeSlider();
 		ring1.MakeStarPath();
 		ring1.RemoveKeys();
-		ring1.RemoveSliders();
-		Assert.Equal(ring1._SETPEGS, disk1.pegs);
 		ring1.RemovePegs();
+		Assert.Equal(new[] { ring1._SETSLIDERS[0].heldObject.myPeg }, disk1.pegs);
+		ring1.RemoveSliders();
 		ring1.RemoveStarPath();
 		Assert.Equal(0, ring1.transform.childCount);
 		Assert.Empty(disk1.pegs.Concat<Object>(ring1._SETKEYS).Concat(ring1._SETPEGS).Concat(ring1._SETSLIDERS).Concat(ring1._SETSTARS));
