@@ -77,10 +77,8 @@ public class RingAsembly : MonoBehaviour
 		go.transform.localPosition = Quaternion.Euler(0.0f,0.0f,(keySpawnRot * 30)  - (rotIndex * 30)) * new Vector3(0.0f,1.5f + (ringIndex - 1),0.0f);
 		go.GetComponentInChildren<KeyScript>().ringIndex = ringIndex;
 
-		string sLayerName = "Disk" + ringIndex;
-
 		// Keys draw on their own ring's sorting layer, e.g. "Disk2" for ring 2.
-		go.GetComponentInChildren<SpriteRenderer>().sortingLayerName = sLayerName;
+		go.GetComponentInChildren<SpriteRenderer>().sortingLayerName = "Disk" + ringIndex;
 
 		go.GetComponentInChildren<SpriteRenderer>().sortingOrder = 1;
 
@@ -200,9 +198,9 @@ public class RingAsembly : MonoBehaviour
 
 	public void RemoveStarPath()
 	{
-		foreach(StarPathScript ste in _SETSTARS)
+		foreach(StarPathScript star in _SETSTARS)
 		{
-			DestroyImmediate(ste.gameObject);
+			DestroyImmediate(star.gameObject);
 		}
 		_SETSTARS = new List<StarPathScript>();
 	}

@@ -29,8 +29,7 @@ public class WallAsembly : MonoBehaviour
 
 	public void SetWallDimensions()
 	{
-		Vector2 colSize = new Vector2(width,1.0f);
-		GetComponent<BoxCollider2D>().size = colSize;
+		GetComponent<BoxCollider2D>().size = new Vector2(width,1.0f);
 		WallScript wScript = GetComponent<WallScript>();
 
 		wScript.target = new Vector2(startTarget,0.0f);
