@@ -2,14 +2,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md on the example's scene, then the branches the jobs rest on.
-public class JobTests
+// Tests on the example's scene: each thing the scripts do, then the branches it rests on.
+public class ScriptTests
 {
 	readonly LevelStatsScript stats;
 	readonly RingAsembly ring1;
 	readonly DiskScript disk1;
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Input.held[0] = false;
 		Scene.Build();
